@@ -200,9 +200,10 @@ namespace ValvaRio
 
                 InsertDB();
                 
-                // The displayed count is read again from the database. The Count property keeps
-                // the value read at load, and that is the number written to the log below.
-                txtCount.Text = GetLabelCount().ToString();
+                // The count is read again from the database, so the screen and the log below
+                // show the count after this save.
+                Count = GetLabelCount();
+                txtCount.Text = Count.ToString();
                 txtNotify.Text = "Save to DB complete. \r\nPlease scan process label.";
                 Logger.Instance.Info("Printed and Saved Process-Label : " + Count.ToString());
             }
