@@ -189,9 +189,9 @@ namespace ValvaRio
         }
         private void Cancel_Click(object sender, RoutedEventArgs e)
         {
-            // The jig number is handed back even on Cancel, though the config file is not
-            // rewritten.
-            mainWindow.JigNo = txtJigNo.Text;
+            // Cancel hands back the main window's own jig number, so the edit made here is
+            // dropped, as the config file is not rewritten.
+            mainWindow.JigNo = mainWindow.txtJigNo.Text;
             this.Close();
         }
         private void CommandBinding_CanExecute(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
