@@ -198,7 +198,11 @@ namespace ValvaRio
                 ScanResult = "PASS";
                 Result = "PASS";
 
-                InsertDB();
+                if (!InsertDB())
+                {
+                    ClearControl();
+                    return;
+                }
                 
                 // The count is read again from the database, so the screen and the log below
                 // show the count after this save.
@@ -392,7 +396,7 @@ namespace ValvaRio
             Logger.Instance.Info(strout);
         }
         #region MSSQL
-        private void InsertDB()
+        private bool InsertDB()
         {
             // The port is fixed at 1433 and the database name is fixed. The same string is built
             // in every query method.
@@ -436,15 +440,18 @@ namespace ValvaRio
                 txtNotify.Text = strEx.Message;
 
             }
+            bool saved = false;
             try
             {
                 cmd.ExecuteNonQuery();
+                saved = true;
             }
             catch (Exception strEx)
             {
                 txtNotify.Text = strEx.Message;
             }
             con.Close();
+            return saved;
         }
         private int GetLabelCount()
         {
