@@ -630,7 +630,8 @@ namespace ValvaRio
                 }
                 catch (Exception ex)
                 {
-                    txtNotify.Text = ex.Message + " " + ex.HResult;
+                    errorMsg = ex.Message + " " + ex.HResult;
+                    result = false;
                 }
                 //UWB
                 cmd = new SqlCommand();
@@ -662,6 +663,7 @@ namespace ValvaRio
                 catch (Exception ex)
                 {
                     errorMsg = ex.Message + " " + ex.HResult;
+                    result = false;
                 }
 
                 con.Close();
