@@ -77,7 +77,7 @@ namespace ValvaRio
             //check DB
             if (!ReadDBInfo())
             {
-                global::BkLogger.Logger.Instance.Error("Failed to read DB Information.");
+                Logger.Instance.Error("Failed to read DB Information.");
 
                 BKMessageBox.ShowDialog("Failed to read DB Information.");
                 return;
@@ -116,7 +116,7 @@ namespace ValvaRio
         /// </summary>
         bool GetUserLevel()
         {
-            bool Level = false;
+            bool isSu = false;
             DataSet ds = new DataSet();
             ds.ReadXml(conf.IDInfoFile);
             DataTable dt = ds.Tables[0];
@@ -126,13 +126,13 @@ namespace ValvaRio
                 {
                     if (dt.Rows[i]["Level"].ToString() == "su")
                     {
-                        Level = true;
+                        isSu = true;
                         break;
                     }
                     else break;
                 }
             }
-            return Level;
+            return isSu;
         }
         private void Option_Click(object sender, RoutedEventArgs e)
         {
@@ -184,8 +184,8 @@ namespace ValvaRio
         }
         void CheckProcessLabel(string input)
         {
-            CheckPrintedForm frmCheckPrnted = new CheckPrintedForm(this, ProductQrCode);
-            bool? checkResult = frmCheckPrnted.ShowDialog();
+            CheckPrintedForm frmCheckPrinted = new CheckPrintedForm(this, ProductQrCode);
+            bool? checkResult = frmCheckPrinted.ShowDialog();
             // ShowDialog returns false or null when the dialog is cancelled or closed, and both
             // count as not confirmed.
             if (checkResult == true && checkResult.HasValue)
@@ -227,21 +227,20 @@ namespace ValvaRio
         {
             Logger.Instance.Info("Product Label has been scanned.");
 
-            string frameString = inputString;
-            string[] array = frameString.Split(';');
+            string[] fields = inputString.Split(';');
 
             // The label must split into exactly five fields, e.g. "SN;COLOR;431;x;y". Only the
             // first three are read.
-            if (array.Count() != 5)
+            if (fields.Count() != 5)
             {
                 Logger.Instance.Warn("There are missing field in the process label!");
                 txtNotify.Text = "There are missing field in the process label!";
                 ClearControl();
                 return;
             }
-            string sn = array[0];
-            Color = array[1];
-            ColorNo = array[2];
+            string sn = fields[0];
+            Color = fields[1];
+            ColorNo = fields[2];
 
             // If a string has any lowercase letters
             if (inputString.Any(char.IsLower))
@@ -263,9 +262,7 @@ namespace ValvaRio
             string errMsg = "";
             // GetEOLResult replaces processData with a new instance on every scan, so no values
             // carry over from the previous unit.
-            bool tempResult = this.GetEOLResult(sn, ref processData, ref errMsg);
-
-            if (tempResult == false)
+            if (this.GetEOLResult(sn, ref processData, ref errMsg) == false)
             {
                 if (errMsg == "") errMsg = "Failed to get data from DB.";
                 Logger.Instance.Error(errMsg);
@@ -276,10 +273,10 @@ namespace ValvaRio
             // This takes the text after the last underscore, e.g. "X_431" gives "431". With no
             // underscore, LastIndexOf returns -1 and the whole Model is used. This can differ from
             // the three-character value shown in txtColorNo.
-            string tempModel = Model.Substring(Model.LastIndexOf("_") + 1); // post-process color number           
+            string modelColorNo = Model.Substring(Model.LastIndexOf("_") + 1); // post-process color number           
 
             // ComColorNumber
-            if (ColorNo != tempModel)
+            if (ColorNo != modelColorNo)
             {
                 Logger.Instance.Warn("Color No. do not match!");
                 BKMessageBox.ShowDialog("Color No. do not match!");
@@ -288,7 +285,7 @@ namespace ValvaRio
             }
 
             // EolColorNumber
-            if (tempModel != processData.EOLColorNo)
+            if (modelColorNo != processData.EOLColorNo)
             {
                 Logger.Instance.Warn("Color No. and 'EOL color No.' do not match!");
                 BKMessageBox.ShowDialog("Color No. and 'EOL color No.' do not match!");
@@ -455,7 +452,7 @@ namespace ValvaRio
         }
         private int GetLabelCount()
         {
-            int Count = 0;
+            int count = 0;
 
             string strConn = string.Format("server = {0},1433; uid = {1}; pwd = {2}; database = {3}",
             conf.dbConf.IP, conf.dbConf.UserID, conf.dbConf.Pwd, "DB_S-Tracker");
@@ -488,12 +485,12 @@ namespace ValvaRio
                 {
                     if (sqlReader.Read())
                     {
-                        Count = sqlReader.GetInt32(0);
+                        count = sqlReader.GetInt32(0);
                     }
                 }
                 con.Close();
             }
-            return Count;
+            return count;
         }
         private bool CheckPacking1(string strSN)
         {
