@@ -614,7 +614,6 @@ namespace ValvaRio
                             if (sqlReader["BLE_Result"].ToString().Trim() == "PASS")
                             {                               
                                 pLabel.TestResult = "PASS";
-                                result = result;
                             }
                             else
                             {
@@ -646,7 +645,6 @@ namespace ValvaRio
                             if (sqlReader["UWB_Result"].ToString().Trim() == "PASS")
                             {
                                 pLabel.TestResult = "PASS";
-                                result = result;
                             }
                             else
                             {
