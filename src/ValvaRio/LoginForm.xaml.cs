@@ -43,8 +43,7 @@ namespace ValvaRio
                 // must have a Model column, whose values become the combo box entries.
                 dataSet.ReadXml(modelinfoPath);
 
-                DataTable modelTable = new DataTable();
-                modelTable = dataSet.Tables[0];
+                DataTable modelTable = dataSet.Tables[0];
 
                 for (int i = 0; i < modelTable.Rows.Count; i++)
                 {
@@ -87,16 +86,15 @@ namespace ValvaRio
             }
             else
             {
-                string ididPath = mainWindow.conf.IDInfoFile;
+                string idInfoPath = mainWindow.conf.IDInfoFile;
                 // If the ID file is missing, bLoginSuccess stays false, and the Close below leads
                 // Window_Closing to close MainWindow.
-                if (File.Exists(ididPath))
+                if (File.Exists(idInfoPath))
                 {
                     DataSet dataset = new DataSet();
-                    dataset.ReadXml(ididPath);
+                    dataset.ReadXml(idInfoPath);
 
-                    DataTable idtable = new DataTable();
-                    idtable = dataset.Tables[0];
+                    DataTable idtable = dataset.Tables[0];
 
                     // Single quotes are doubled so that an ID like AB'C still forms a valid
                     // DataTable filter expression: ID = 'AB''C'.
