@@ -41,13 +41,13 @@ namespace ValvaRio
         /// </summary>
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            DataSet tempID = new DataSet();
-            tempID.ReadXml(MODEL_FILE);
-            ModelTable = tempID.Tables[0];
-
             DataSet tempModel = new DataSet();
-            tempModel.ReadXml(ID_FILE);
-            IdTable = tempModel.Tables[0];
+            tempModel.ReadXml(MODEL_FILE);
+            ModelTable = tempModel.Tables[0];
+
+            DataSet tempID = new DataSet();
+            tempID.ReadXml(ID_FILE);
+            IdTable = tempID.Tables[0];
 
             // The grids are bound through views so deleted rows drop out of sight while staying in
             // the table until it is written.
