@@ -35,7 +35,6 @@ namespace BkLogger
             // The file name is built from the date and hour at the moment Create runs.
             LogFile = dir + "\\" + DateTime.Now.ToString("yyyyMMdd-HH") + ".log";
 
-            FileInfo fileInfo = new FileInfo(LogFile);
             DirectoryInfo dirInfo = new DirectoryInfo(dir);
 
             if (dirInfo.Exists == false)
@@ -47,7 +46,6 @@ namespace BkLogger
                 {
                     dirInfo.Attributes |= FileAttributes.Hidden;
                 }
-                dirInfo = new DirectoryInfo(dir);
 
                 return true;
             }
