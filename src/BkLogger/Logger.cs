@@ -60,25 +60,25 @@ namespace BkLogger
 
         public void Debug(string log)
         {
-            if ((LogLevel & 1) == 1)
+            if ((LogLevel & (int)LOG_LEVEL.DEBUG) == (int)LOG_LEVEL.DEBUG)
                 Log("[Debug] " + log);
         }
 
         public void Info(string log)
         {
-            if ((LogLevel & 2) == 2)
+            if ((LogLevel & (int)LOG_LEVEL.INFO) == (int)LOG_LEVEL.INFO)
                 Log("[Info] " + log);
         }
 
         public void Warn(string log)
         {
-            if ((LogLevel & 4) == 4)
+            if ((LogLevel & (int)LOG_LEVEL.WARN) == (int)LOG_LEVEL.WARN)
                 Log("[Warn] " + log);
         }
 
         public void Error(string log)
         {
-            if ((LogLevel & 8) == 8)
+            if ((LogLevel & (int)LOG_LEVEL.ERROR) == (int)LOG_LEVEL.ERROR)
                 Log("[Error] " + log);
         }
 
